@@ -1,0 +1,51 @@
+using System;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts scene 0 as the host does, from the prefs it sets, with the engine's log captured.</summary>
+public abstract class SceneTest
+{
+	protected readonly StringWriter Log = new StringWriter();
+
+	protected SceneTest()
+	{
+		Console.SetError(Log);
+		CultureInfo.CurrentUICulture = new CultureInfo("en-US");
+		Input.keysDown.Clear();
+		PlayerPrefs.DeleteAll();
+	}
+
+	/// <summary>A later launch: the defaults were written and the tutorial is done.</summary>
+	protected static void Returning(int whstty)
+	{
+		PlayerPrefs.SetInt("saved", 1);
+		PlayerPrefs.SetInt("tutype", 1);
+		PlayerPrefs.SetInt("whstty", whstty);
+		PlayerPrefs.SetString("character0", "EAGLE HEAD;0;1;1;0;0;0;1;");
+	}
+
+	protected static void Start(float seconds = 0.1f)
+	{
+		Host.Start();
+		Host.Frames(seconds);
+	}
+
+	protected static string Run(params string[] commands)
+	{
+		var output = new StringWriter();
+		foreach (string c in commands) Host.Run(c, output);
+		return output.ToString();
+	}
+
+	protected static GameObject Find(string path) => Host.Find(path);
+	protected static T Get<T>(string path) where T : Component => Find(path).GetComponent<T>();
+	protected static string State(string path) => Get<Animator>(path).state;
+	protected static bool Shown(string path) => Find(path).activeInHierarchy;
+
+	protected static void Near(Vector3 expected, Vector3 actual, float within = 0.01f) =>
+		Assert.True(Vector3.Distance(expected, actual) <= within, "expected " + expected + ", got " + actual);
+}
