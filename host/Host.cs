@@ -64,7 +64,7 @@ public static class Host
 				Touch(TouchPhase.Ended, from + by, new Vector2(0, 0));
 				break;
 			case "call":
-				object arg = a.Length < 4 ? null : a[3].Contains(',') ? a[3].Split(',').Select(int.Parse).ToArray() : int.Parse(a[3]);
+				object arg = a.Length < 4 ? null : a[3].Contains(',') ? a[3].Split(',', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray() : int.Parse(a[3]);
 				Find(a[1]).SendMessage(a[2], arg);
 				break;
 			case "active": Find(a[1]).SetActive(a[2] == "1"); break;

@@ -119,7 +119,7 @@ public static class Scene0
 		Go("maincvs/gift/copy");
 		Add<Animator>("maincvs/sfactor");
 		Add<BCSFactor>("maincvs/sfactor", f => f.sfx = Sound("maincvs/sfactor", 0.5f));
-		Hide("maincvs/shop", "maincvs/cardshop", "maincvs/cardreveal");
+		Hide("maincvs", "maincvs/shop", "maincvs/cardshop", "maincvs/cardreveal");
 
 		// The in-game canvas: mission panel, continue and pause screens, tutorial prompts, power-up bar.
 		Add<Canvas>("ingacvs");
@@ -186,7 +186,7 @@ public static class Scene0
 			Add<Animator>(player);
 			Add<BCChaWeapon>(player, w =>
 			{
-				w.weapons = new[] { T(player + "/weapon") };
+				w.weapons = new[] { T(player + "/weapon" + i) };
 				w.sofiso = w.electric = Add<ParticleSystem>(player + "/fx");
 			});
 			Add<MeshRenderer>(player + "/shadow");

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using UnityEngine;
@@ -17,6 +18,8 @@ public abstract class SceneTest
 		CultureInfo.CurrentUICulture = new CultureInfo("en-US");
 		Input.keysDown.Clear();
 		PlayerPrefs.DeleteAll();
+		BCHomeArea.letstoevent = 0;
+		BCSceneManager.stareaid = 0;
 	}
 
 	/// <summary>A later launch: the defaults were written and the tutorial is done.</summary>
@@ -48,4 +51,13 @@ public abstract class SceneTest
 
 	protected static void Near(Vector3 expected, Vector3 actual, float within = 0.01f) =>
 		Assert.True(Vector3.Distance(expected, actual) <= within, "expected " + expected + ", got " + actual);
+}
+
+/// <summary>Stands where a script outside this code would take a message, and writes down what it got.</summary>
+public class Spy : MonoBehaviour
+{
+	public readonly List<string> Got = new List<string>();
+	void BCSetValues(int[] values) => Got.Add("BCSetValues " + string.Join(",", values));
+	void FillPauseScene(int[] values) => Got.Add("FillPauseScene " + string.Join(",", values));
+	void BCWriteGem(int count) => Got.Add("BCWriteGem " + count);
 }
