@@ -165,6 +165,7 @@ public static class Scene0
 			Add<Image>(team + "/n/down");
 			Go(team + "/n/roo");
 			Go(team + "/n/up");
+			Add<Animator>(team + "/f");
 			Add<Image>(team + "/f/up/imge");
 			Hide(team + "/n", team + "/n/roo", team + "/n/up", team + "/f");
 		}

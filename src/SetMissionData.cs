@@ -193,7 +193,7 @@ public class SetMissionData : MonoBehaviour
 						string curchar = PlayerPrefs.GetString("character" + carId);
 						int lvl = BCXFactorParse(curchar, 8);
 						limits[currentId] = lvl * limits[currentId];
-						
+						SetType0Desc();
 				}
 				tags[0].text = infotag[0] + (currentId + 1);
 				tags[1].text = mods[currentId];

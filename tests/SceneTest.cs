@@ -60,4 +60,6 @@ public class Spy : MonoBehaviour
 	void BCSetValues(int[] values) => Got.Add("BCSetValues " + string.Join(",", values));
 	void FillPauseScene(int[] values) => Got.Add("FillPauseScene " + string.Join(",", values));
 	void BCWriteGem(int count) => Got.Add("BCWriteGem " + count);
+	void SetRooCount(int[] values) => Got.Add("SetRooCount " + string.Join(",", values));
+	void SetGoRoos(int[] values) => Got.Add("SetGoRoos " + string.Join(",", values));
 }
