@@ -21,6 +21,7 @@ public static class Scene0
 		bool ui = UiRoots.Any(r => path.StartsWith(r + "/") || path == r);
 		at = ui ? new GameObject(name, typeof(RectTransform)) : new GameObject(name);
 		if (cut > 0) at.transform.parent = Go(path.Substring(0, cut)).transform;
+		at.transform.localPosition = new Vector3(0, 0, 0);
 		return at;
 	}
 
