@@ -14,6 +14,8 @@ public class BCActionAnims : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
+		// The placeholder runner that this object starts under is replaced by the chosen character.
+		if (anim == null) anim = transform.parent.GetComponent<Animator> ();
 		AnimatorStateInfo animationState = anim.GetCurrentAnimatorStateInfo(0);
 		// Each message fires once, in order: first "wakeuprun", then "pass"; the state never goes
 		// back.

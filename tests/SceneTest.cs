@@ -49,6 +49,17 @@ public abstract class SceneTest
 	protected static string State(string path) => Get<Animator>(path).state;
 	protected static bool Shown(string path) => Find(path).activeInHierarchy;
 
+	/// <summary>A box tagged as level geometry would be, at a world position.</summary>
+	protected static GameObject Box(string tag, Vector3 at, Vector3 size)
+	{
+		var box = new GameObject(tag) { tag = tag };
+		box.AddComponent<BoxCollider>().size = size;
+		box.transform.position = at;
+		return box;
+	}
+
+	protected int Count(string text) => Log.ToString().Split(text).Length - 1;
+
 	protected static void Near(Vector3 expected, Vector3 actual, float within = 0.01f) =>
 		Assert.True(Vector3.Distance(expected, actual) <= within, "expected " + expected + ", got " + actual);
 }
@@ -60,6 +71,8 @@ public class Spy : MonoBehaviour
 	void BCSetValues(int[] values) => Got.Add("BCSetValues " + string.Join(",", values));
 	void FillPauseScene(int[] values) => Got.Add("FillPauseScene " + string.Join(",", values));
 	void BCWriteGem(int count) => Got.Add("BCWriteGem " + count);
+	void BCGoSide(int side) => Got.Add("BCGoSide " + side);
+	void BCSetSide(int hill) => Got.Add("BCSetSide " + hill);
 	void SetRooCount(int[] values) => Got.Add("SetRooCount " + string.Join(",", values));
 	void SetGoRoos(int[] values) => Got.Add("SetGoRoos " + string.Join(",", values));
 }
