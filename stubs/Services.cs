@@ -8,12 +8,11 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, Backspace, Tab, Return, Escape, Space, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, UpArrow, DownArrow, LeftArrow, RightArrow }
+	public enum KeyCode { Backspace, Escape, A, D, S, W }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch
 	{
-		public int fingerId;
 		public TouchPhase phase;
 		public Vector2 position;
 		public Vector2 deltaPosition;
@@ -49,7 +48,7 @@ namespace UnityEngine
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 	}
 
-	public enum SystemLanguage { Arabic, Chinese, Dutch, English, French, German, Indonesian, Italian, Japanese, Korean, Portuguese, Russian, Spanish, Turkish, Unknown }
+	public enum SystemLanguage { English, French, German, Italian, Japanese, Portuguese, Russian, Spanish, Unknown }
 
 	public static class Application
 	{
