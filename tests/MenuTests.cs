@@ -88,6 +88,13 @@ public class MenuTests : SceneTest
 		Run("call homearea/fusion/back TurnHome 41", "call homearea/fusion/back TurnHome 42", "call homearea/fusion/back TurnHome 91");
 		Assert.Contains("SendMessage WarningClose has no receiver!", Log.ToString().Substring(log.Length));
 		Assert.Contains("SendMessage BCCloseCards has no receiver!", Log.ToString());
+		Run("call homearea/fusion/back TurnHome 92");
+		Assert.Equal(3, Count("SendMessage WarningClose"));
+		Run("call homearea/fusion/back TurnHome 21");
+		Assert.True(Shown("homearea/home") && !Shown("homearea/fusion"));
+		Run("call homearea PressedMissionMode", "call homearea/mission/back TurnHome 11", "wait 0.05");
+		Assert.True(Shown("homearea/home") && !Shown("homearea/mission"));
+		Assert.Null(Find("homearea/mission/scroller/groups/team0(Clone)"));
 
 		Run("call maincvs/charbtn PressedCharDown");
 		Assert.Equal("charas", State("maincvs/charbtn"));

@@ -142,8 +142,8 @@ public class ShopTests : SceneTest
 		Assert.Equal("SHADOW NINJA;125000;1;0;" + (reward == "+2" ? "1;0;0" : reward == "+3" ? "0;1;0" : "0;0;1") + ";0;", PlayerPrefs.GetString("character2"));
 
 		Assert.DoesNotContain("ClosedWindow", Log.ToString());
-		Run("key Escape");
-		Assert.Contains("SendMessage ClosedWindow has no receiver!", Log.ToString());
+		Run("key Escape", "key Backspace", "tap 0 0");
+		Assert.Equal(3, Count("SendMessage ClosedWindow has no receiver!"));
 	}
 
 	[Fact]
