@@ -12,6 +12,16 @@ public class ShopTests : SceneTest
 		Start();
 	}
 
+	/// <summary>The reward that ShowCype's draw of 0..39 gives with this seed (21 and up +3, 1 x2, else +2); the
+	/// generator is seeded again so that ShowCype makes the same draw.</summary>
+	static string Drawn(int seed)
+	{
+		Random.seed = seed;
+		int draw = Random.Range(0, 40);
+		Random.seed = seed;
+		return draw > 20 ? "+3" : draw == 1 ? "x2" : "+2";
+	}
+
 	static string Label(string button) => Get<Text>("maincvs/labels/" + button + "/text").text;
 
 	[Fact]
@@ -131,11 +141,8 @@ public class ShopTests : SceneTest
 		Assert.Equal("fcrds/2", Get<Image>(Reveal + "/1").sprite.name);
 		Assert.True(Get<AudioSource>(Reveal).isPlaying);
 
-		Random.seed = 5;
-		int draw = Random.Range(0, 40);
-		Random.seed = 5;
+		string reward = Drawn(5);
 		Run("call " + Reveal + " ShowCype 1");
-		string reward = draw > 20 ? "+3" : draw == 1 ? "x2" : "+2";
 		Assert.Equal(reward, Get<Text>(Reveal + "/1/img/mxt").text);
 		Assert.True(Shown(Reveal + "/1/img"));
 		Assert.False(Get<Button>(Reveal + "/1").enabled);
@@ -156,12 +163,10 @@ public class ShopTests : SceneTest
 		{
 			PlayerPrefs.SetString("character0", "EAGLE HEAD;0;1;1;0;0;0;1;");
 			PlayerPrefs.SetString("cypecnt", "0");
-			Random.seed = seed;
-			int draw = Random.Range(0, 40);
-			Random.seed = seed;
+			string drawn = Drawn(seed);
 			Run("call " + Reveal + " ShowCype 0");
 			string reward = Get<Text>(Reveal + "/0/img/mxt").text;
-			Assert.Equal(draw > 20 ? "+3" : draw == 1 ? "x2" : "+2", reward);
+			Assert.Equal(drawn, reward);
 			int index = reward == "+2" ? 4 : reward == "+3" ? 5 : 6;
 			Assert.Equal("1", PlayerPrefs.GetString("character0").Split(';')[index]);
 			seen[reward] = seed;
