@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -53,7 +54,7 @@ public class MissionTests : SceneTest
 	[Fact]
 	public void TheSlotComesFromTheMissionAndPicksTheMaps()
 	{
-		foreach (var (currmiss, slot, x, swapped) in new[] { (20, 20, 700f, false), (40, 40, 720f, true), (60, 42, 400f, true), (72, 18, 920f, false) })
+		foreach (var (currmiss, slot, x, swapped) in new[] { (20, 20, 700f, false), (40, 40, 720f, true), (60, 42, 400f, true), (89, 35, -860f, false) })
 		{
 			Open(currmiss);
 			Assert.Equal(slot, PlayerPrefs.GetInt("currfomiss"));
@@ -61,7 +62,16 @@ public class MissionTests : SceneTest
 			Assert.NotNull(Team(0).GetComponent<SetTeam0>());
 			Assert.Equal(swapped, Team(1).GetComponent<SetTeam2>() != null && Team(2).GetComponent<SetTeam1>() != null);
 			Assert.Equal(currmiss >= 36, Get<Image>(Groups + "/left").enabled);
+			// The slot's map is on the second card: the markers before it completed, then the focus with the mission's image.
+			Assert.Equal(slot % 18 + " fn " + (17 - slot % 18), Markers(1));
+			Assert.Equal("misimage/0", Team(1).transform.Find("fn/up/imge").GetComponent<Image>().sprite.name);
+
+			Run("call " + Mission + " SetParameters", "call " + Mission + " PressedPlayDown");
+			int limit = 1000 + 500 * currmiss;
+			Assert.Equal("MISSION " + (currmiss + 1), Get<Text>(Info + "/title").text);
+			Assert.Equal("Run " + limit.ToString("N0", CultureInfo.InvariantCulture) + " Mills;" + limit + ";0;", PlayerPrefs.GetString("curmission"));
 		}
+		Assert.DoesNotContain("Exception", Log.ToString());
 	}
 
 	[Fact]
