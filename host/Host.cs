@@ -68,6 +68,7 @@ public static class Host
 				Find(a[1]).SendMessage(a[2], arg);
 				break;
 			case "active": Find(a[1]).SetActive(a[2] == "1"); break;
+			case "play": Find(a[1]).GetComponent<Animator>().Play(a[2]); break;
 			case "show":
 				var tops = a.Length > 1 ? new[] { Find(a[1]).transform } : Engine.roots.Select(g => g.transform);
 				foreach (Transform t in tops) Show(t, a.Length > 1 ? a[1] : t.name, output);
@@ -84,7 +85,7 @@ public static class Host
 
 	static void Show(Transform t, string path, TextWriter output)
 	{
-		if (!t.gameObject.activeSelf) return;
+		if (!t.gameObject.activeInHierarchy) return;
 		output.WriteLine(path + " " + t.position + Describe(t.gameObject));
 		for (int i = 0; i < t.childCount; i++) Show(t.GetChild(i), path + "/" + t.GetChild(i).name, output);
 	}

@@ -228,12 +228,8 @@ public class RigTests : SceneTest
 	public void AnimationStatesAreToldOnceInOrder()
 	{
 		Rig();
-		Animator anim = Get<Animator>(Runner);
 		foreach (string state in new[] { "pass", "wakeuprun", "wakeuprun", "run", "pass", "wakeuprun", "pass" })
-		{
-			anim.Play(state);
-			Run("wait 0.05");
-		}
+			Run("play " + Runner + " " + state, "wait 0.05");
 		Assert.Equal(1, Count("SendMessage BCWakeUped"));
 		Assert.Equal(1, Count("SendMessage BCSetRunScene"));
 		Assert.True(Log.ToString().IndexOf("BCWakeUped") < Log.ToString().IndexOf("BCSetRunScene"));
