@@ -10,7 +10,8 @@ public class BCAudioPlay : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Play is called every frame, which restarts the clip each frame while this is enabled.
-		bend.Play ();
+		// The clip is started again once it has ended, while this is enabled.
+		if (!bend.isPlaying)
+			bend.Play ();
 	}
 }

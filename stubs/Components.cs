@@ -34,6 +34,7 @@ namespace UnityEngine
 		public void Play() => playedAt = Time.time;
 		public void PlayOneShot(AudioClip clip) => oneShots++;
 		public bool isPlaying => clip != null && Time.time < playedAt + clip.length;
+		public float time => isPlaying ? (float)(Time.time - playedAt) : 0f;
 	}
 
 	public class Camera : Behaviour

@@ -304,6 +304,9 @@ public class RigTests : SceneTest
 		Assert.Equal(512f, Find("bomb").transform.position.z, 1);
 		Transform look = Find("lookat").transform;
 		Near((Find("mainroot").transform.position - look.position).normalized, look.TransformDirection(Vector3.forward), 0.001f);
-		Assert.True(Get<AudioSource>("audioplay").isPlaying);
+		AudioSource sound = Get<AudioSource>("audioplay");
+		Assert.True(sound.isPlaying && sound.time > 0.9f);
+		Run("wait 0.5");
+		Assert.True(sound.isPlaying && sound.time < 0.6f);
 	}
 }
