@@ -46,10 +46,10 @@ public class BCCenterOfGravity : MonoBehaviour {
 					// The rule is to keep this point 10 units above what the downward ray hits.
 					float fngrad = Vector3.Distance (transform.position, hit.point);
 					float dis = fngrad - 10f;
-					// On "hillside" the body sinks 2 units per frame while it is more than 2 units
-					// off that height, above or below.
+					// On "hillside" the body moves 2 units per frame towards that height while it is
+					// more than 2 units off it, above or below.
 					if (Mathf.Abs (dis) > 2f) {
-						transform.root.position -= new Vector3 (0, 2f, 0f);
+						transform.root.position -= new Vector3 (0, dis > 0f ? 2f : -2f, 0f);
 					}
 				}
 			}

@@ -85,7 +85,7 @@ public class RigTests : SceneTest
 		{
 			("", "gro", 5, 10), ("", "gro", 28, 25.75f), ("", "gro", 10.5f, 10), ("", "hill", 5, 10), ("", "wall", 5, 5),
 			("gjump", "gro", 5, 5), ("lump", "gro", 28, 28), ("jump", "gro", 5, 10), ("jump", "gro", 28, 28), ("jor", "hill", 5, 10), ("jor", "wall", 5, 5),
-			("hillside", "gro", 28, 26), ("hillside", "gro", 11, 11), ("hillside", "gro", 5, 3),
+			("hillside", "gro", 28, 26), ("hillside", "gro", 11, 11), ("hillside", "gro", 5, 7),
 		};
 		foreach (var c in cases)
 		{
