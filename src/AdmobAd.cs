@@ -46,10 +46,11 @@ public class AdmobAd : MonoBehaviour {
 
 	private void WatchVideo()
 	{
-		// The static flag lets only one video show per enable, across all instances.
+		// The static flag lets only one video show per enable, across all instances; while no ad is
+		// ready it stays clear, so a later call can still show one.
 		if (watchstate == 0) {
-			watchstate = 1;
 			if (Advertisement.IsReady ()) {
+				watchstate = 1;
 				Advertisement.Show ();
 				StartCoroutine (GoAfetrWatch ());
 			}
