@@ -80,14 +80,14 @@ public class BCEfcManager : MonoBehaviour {
 		AudioSource _opMv=this.audio;
 		int _opVol=(int)(PlayerPrefs.GetFloat("muvol")*100);
 		// The volume already on the source is scaled by the stored percent. The fade starts from
-		// one eighth of that and adds another eighth every 0.02 s, eight times.
+		// one eighth of that and adds another eighth every 0.02 s, seven times, up to the whole.
 		float _rgm=_opMv.volume*_opVol/100;
 		float _rgma=_rgm/8;
 		_opMv.volume=_rgma;
 		_opMv.Play();
 		mfxplay=1;
 		
-		for(int i=0;i<8;i++){
+		for(int i=0;i<7;i++){
 			_opMv.volume+=_rgma;
 			yield return new WaitForSeconds(0.02f);
 			}

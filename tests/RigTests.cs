@@ -188,7 +188,7 @@ public class RigTests : SceneTest
 		Assert.Equal("difgo", State(Efc));
 		Assert.Equal(0.125f, intro.volume, 4);
 		Run("wait 0.3");
-		Assert.Equal(0.5625f, intro.volume, 4);
+		Assert.Equal(0.5f, intro.volume, 4);
 		Run("wait 1.6");
 		Assert.False(music.isPlaying);
 		Run("wait 0.2");
@@ -205,7 +205,7 @@ public class RigTests : SceneTest
 		Assert.True(Shown(Efc + "/exp1") && !Shown(Efc + "/exp0"));
 		Run("call " + Efc + " BCExpos0");
 		Assert.True(Shown(Efc + "/exp0") && Get<AudioSource>(Efc + "/bfx").isPlaying);
-		Assert.Equal(0.5625f * 0.5f / 8 * 2, intro.volume, 4);
+		Assert.Equal(0.5f * 0.5f / 8 * 2, intro.volume, 4);
 		Run("call " + Efc + " RunDiffEff", "call " + Efc + " EffectTheEnd", "wait 0.02");
 		Assert.Contains("SendMessage AfterDiffRun has no receiver!", Log.ToString());
 		Assert.Contains("SendMessage RunFrontEfn has no receiver!", Log.ToString());
