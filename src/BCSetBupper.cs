@@ -60,7 +60,7 @@ public class BCSetBupper : MonoBehaviour {
 				rest = c1 + "," + rest;
 			}
 			cc /= 1000;
-			rest = cc + "," + rest;
+			rest = BCTextOfNumber(cc) + "," + rest;
 		}
 		return rest;
 	}
