@@ -24,9 +24,9 @@ public class CardProducts : MonoBehaviour {
 				int _clic= (int)Vector2.Distance( dis,Input.GetTouch(0).position);
 				if(_clic>Screen.width/64)
 					return;
-				// A 2D ray cast upward from the touch point. Whatever it hits must have an
+				// A 2D hit test at the touch point. Whatever it hits must have an
 				// Animator with "scostclk".
-				RaycastHit2D _raych= Physics2D.Raycast(Input.GetTouch(0).position,Vector2.up);
+				RaycastHit2D _raych= Physics2D.Raycast(Input.GetTouch(0).position,Vector2.zero);
 				if(_raych.collider!=null){
 					_raych.transform.GetComponent<Animator>().Play("scostclk");
 					sfx.PlayOneShot(sfx.clip);

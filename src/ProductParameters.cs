@@ -36,9 +36,9 @@ public class ProductParameters : MonoBehaviour {
 					// Returns from Update, so any later touches this frame are skipped as well.
 					return;
 				}
-				// A zero-length ray up from the touch point, in effect a hit test at that point;
-				// only objects with a 2D collider react.
-				RaycastHit2D r= Physics2D.Raycast(Input.GetTouch(0).position,Vector2.up);
+				// A ray with no direction, in effect a hit test at the touch point; only objects
+				// with a 2D collider react.
+				RaycastHit2D r= Physics2D.Raycast(Input.GetTouch(0).position,Vector2.zero);
 				if (r.collider!=null)
 				{
 					r.transform.GetComponent<Animator>().Play("scostclk");
