@@ -203,14 +203,14 @@ public class SetMissionData : MonoBehaviour
 		}
 
 		/// <summary>
-		/// Builds the type 0 description from the scaled limit. Language 1 gets its own wording;
-		/// all other languages fall back to English.
+		/// Builds the type 0 description from the scaled limit. Language 8 (Turkish) gets its own
+		/// wording; all other languages fall back to English.
 		/// </summary>
 		void SetType0Desc()
 		{			
 				int lsid = PlayerPrefs.GetInt("lisanid");
 				switch(lsid) {
-						case 1: 
+						case 8: 
 						mods[currentId] = BCTextOfNumber(limits[currentId]) + " Skor Yap"; 
 						break;
 
