@@ -416,18 +416,16 @@ public class BCSceneManager : MonoBehaviour {
 		switch (nd) {
 		case 0:
 			Vector3 gpos = hupref;
-			gpos.x = gpos.x;
 			gpos.y += 121.6f;
 			gpos.z += 35455f;
-			dhp.localPosition = new Vector3(gpos.x, gpos.y, gpos.z);
+			dhp.localPosition = gpos;
 			dhp.gameObject.SetActive(true);
 			break;
 		case 1:
 			gpos = hupref;
-			gpos.x = gpos.x;
 			gpos.y += 66f;
 			gpos.z += 32362f;
-			dhp.localPosition = new Vector3(gpos.x, gpos.y, gpos.z);
+			dhp.localPosition = gpos;
 			dhp.gameObject.SetActive(true);
 			break;
 		}
@@ -450,11 +448,10 @@ public class BCSceneManager : MonoBehaviour {
 		cin.gameObject.SetActive(true);
 		arefs[0] = cin;
 		Vector3 gpos = cin.localPosition;
-		gpos.x = gpos.x;
 		gpos.y += 60f;
 		gpos.z += 35432f;
 		Transform cgv = GameObject.Instantiate(gravity, new Vector3(0f, 0f, 0f), Quaternion.identity) as Transform;
-		cgv.localPosition = new Vector3(gpos.x, gpos.y, gpos.z);
+		cgv.localPosition = gpos;
 		cgv.localRotation = gravity.localRotation;
 		cgv.localScale = new Vector3(1f, 1f, 1f);
 		cgv.gameObject.SetActive(true);
@@ -473,11 +470,10 @@ public class BCSceneManager : MonoBehaviour {
 		cin.gameObject.SetActive(true);
 		arefs[0] = cin;
 		Vector3 gpos = cin.localPosition;
-		gpos.x = gpos.x;
 		gpos.y += 7f;
 		gpos.z += 32338f;
 		Transform cgv = GameObject.Instantiate(gravity, new Vector3(0f, 0f, 0f), Quaternion.identity) as Transform;
-		cgv.localPosition = new Vector3(gpos.x, gpos.y, gpos.z);
+		cgv.localPosition = gpos;
 		cgv.localRotation = gravity.localRotation;
 		cgv.localScale = new Vector3(1f, 1f, 1f);
 		cgv.gameObject.SetActive(true);
@@ -499,10 +495,9 @@ public class BCSceneManager : MonoBehaviour {
 			break;
 		case 1:
 			Vector3 gpos = hupref;
-			gpos.x = gpos.x;
 			gpos.y -= 62f;
 			gpos.z += 26184f;
-			cin.position = new Vector3(gpos.x, gpos.y, gpos.z);
+			cin.position = gpos;
 			cin.localRotation = indoor.localRotation;
 			cin.localScale = new Vector3(1f, 1f, 1f);
 			cin.gameObject.SetActive(true);
@@ -531,10 +526,9 @@ public class BCSceneManager : MonoBehaviour {
 			break;
 		case 1:
 			Vector3 gpos = hupref;
-			gpos.x = gpos.x;
 			gpos.y -= 10f;
 			gpos.z += 24740f;
-			cin.localPosition = new Vector3(gpos.x, gpos.y, gpos.z);
+			cin.localPosition = gpos;
 			cin.localRotation = scndlab.localRotation;
 			cin.localScale = new Vector3(1f, 1f, 1f);
 			cin.gameObject.SetActive(true);
@@ -725,11 +719,10 @@ public class BCSceneManager : MonoBehaviour {
 		cin.gameObject.SetActive(true);
 		arefs[0] = cin;
 		Vector3 gpos = cin.localPosition;
-		gpos.x = gpos.x;
 		gpos.y += 60f;
 		gpos.z += 35432f;
 		Transform cgv = GameObject.Instantiate(gravity, new Vector3(0f, 0f, 0f), Quaternion.identity) as Transform;
-		cgv.localPosition = new Vector3(gpos.x, gpos.y, gpos.z);
+		cgv.localPosition = gpos;
 		cgv.localRotation = gravity.localRotation;
 		cgv.localScale = new Vector3(1f, 1f, 1f);
 		cgv.gameObject.SetActive(true);
@@ -763,11 +756,10 @@ public class BCSceneManager : MonoBehaviour {
 		cin.gameObject.SetActive(true);
 		arefs[0] = cin;
 		Vector3 gpos = cin.localPosition;
-		gpos.x = gpos.x;
 		gpos.y += 7f;
 		gpos.z += 32338f;
 		Transform cgv = GameObject.Instantiate(gravity, new Vector3(0f, 0f, 0f), Quaternion.identity) as Transform;
-		cgv.localPosition = new Vector3(gpos.x, gpos.y, gpos.z);
+		cgv.localPosition = gpos;
 		cgv.localRotation = gravity.localRotation;
 		cgv.localScale = new Vector3(1f, 1f, 1f);
 		cgv.gameObject.SetActive(true);
