@@ -25,13 +25,13 @@ public class BCCenterOfGravity : MonoBehaviour {
 	void Awake()
 	{
 		// Expects a child named "runner" with an Animator under runmanager.
-		anim = runmanager.Find ("runner").transform.GetComponent<Animator>();
+		anim = runmanager.Find ("runner").GetComponent<Animator>();
 	}
 
 	void Update()
 	{
 		if (anim == null)
-				anim = runmanager.Find ("runner").transform.GetComponent<Animator> ();
+				anim = runmanager.Find ("runner").GetComponent<Animator> ();
 		AnimatorStateInfo animationState = anim.GetCurrentAnimatorStateInfo (0);
 		// No ground correction while jumping, so the jump arc is left as it is.
 		if (animationState.IsName ("gjump") || animationState.IsName ("lump")) {

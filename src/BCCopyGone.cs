@@ -10,7 +10,7 @@ public class BCCopyGone : MonoBehaviour {
 		Transform _hornCopier=(Transform)Transform.Instantiate(_vlamFind);
 		_hornCopier.position=_vlamFind.position;
 		_hornCopier.parent=this.transform.parent.parent.parent;
-		_hornCopier.GetComponent<RectTransform>().localScale=new Vector3(1f,1f,1f);
+		_hornCopier.localScale=new Vector3(1f,1f,1f);
 		_hornCopier.GetComponent<Animator>().enabled=true;
 		// The ancestor three levels up must have an Animator with a "cdsgo" state.
 		this.transform.parent.parent.parent.GetComponent<Animator>().Play("cdsgo");

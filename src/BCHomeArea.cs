@@ -310,11 +310,11 @@ public class BCHomeArea : MonoBehaviour {
         hocha.localRotation = defrun.localRotation;
         hocha.localScale = defrun.localScale;
 
-        realshadow = defrun.Find("shadow").transform;
+        realshadow = defrun.Find("shadow");
         realshadow.parent = hocha;
 
-        defrun.Find("body").transform.parent = hocha;
-        defrun.Find("smoke").transform.parent = hocha;
+        defrun.Find("body").parent = hocha;
+        defrun.Find("smoke").parent = hocha;
 
         hocha.gameObject.AddComponent("BCCharacterAnims");
 
@@ -361,11 +361,11 @@ public class BCHomeArea : MonoBehaviour {
         hocha.localRotation = defrun.localRotation;
         hocha.localScale = defrun.localScale;
 
-        realshadow = defrun.Find("shadow").transform;
+        realshadow = defrun.Find("shadow");
         realshadow.parent = hocha;
 
-        defrun.Find("body").transform.parent = hocha;
-        defrun.Find("smoke").transform.parent = hocha;
+        defrun.Find("body").parent = hocha;
+        defrun.Find("smoke").parent = hocha;
 
         hocha.name = defrun.name;
 
@@ -399,11 +399,11 @@ public class BCHomeArea : MonoBehaviour {
         hocha.localRotation = defrun.localRotation;
         hocha.localScale = defrun.localScale;
 
-        realshadow = defrun.Find("shadow").transform;
+        realshadow = defrun.Find("shadow");
         realshadow.parent = hocha;
 
-        defrun.Find("body").transform.parent = hocha;
-        defrun.Find("smoke").transform.parent = hocha;
+        defrun.Find("body").parent = hocha;
+        defrun.Find("smoke").parent = hocha;
 
         hocha.name = defrun.name;
 
@@ -440,11 +440,11 @@ public class BCHomeArea : MonoBehaviour {
         hocha.localRotation = defrun.localRotation;
         hocha.localScale = defrun.localScale;
 
-        realshadow = defrun.Find("shadow").transform;
+        realshadow = defrun.Find("shadow");
         realshadow.parent = hocha;
 
-        defrun.Find("body").transform.parent = hocha;
-        defrun.Find("smoke").transform.parent = hocha;
+        defrun.Find("body").parent = hocha;
+        defrun.Find("smoke").parent = hocha;
 
         hocha.name = defrun.name;
         // Kept so the coroutine can show the hidden mesh again after setup.

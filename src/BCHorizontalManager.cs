@@ -27,7 +27,7 @@ public class BCHorizontalManager : MonoBehaviour {
 		rowid=0;
 		anim.Play("runrun");
 		
-		if(bplayer==null){bplayer=((Transform)runmanager.transform.Find("runner")).transform;}
+		if(bplayer==null){bplayer=runmanager.Find("runner");}
 		bplayer.SendMessage("BCRunRun");
 		
 		// Example: sfxvol 0.5 gives vals 50, and 30 × 50 / 10000 = 0.15, so the swipe sound never
@@ -43,7 +43,7 @@ public class BCHorizontalManager : MonoBehaviour {
         rowid = 0;
         anim.Play("runrun");
 
-        if (bplayer == null) { bplayer = ((Transform)runmanager.transform.Find("runner")).transform; }
+        if (bplayer == null) { bplayer = runmanager.Find("runner"); }
         bplayer.SendMessage("RunAfterFall");
 
         int vals = (int)(PlayerPrefs.GetFloat("sfxvol") * 100);
@@ -129,7 +129,7 @@ public class BCHorizontalManager : MonoBehaviour {
 		int iss=-1;
 		ishill=0;
 		RaycastHit hit;
-		Vector3 up=bplayer.transform.position;
+		Vector3 up=bplayer.position;
 		// The rays start 8 units up and 32 units forward of the runner.
 		up+=new Vector3(0,8,32);
 		Vector3 fwd=transform.TransformDirection(Vector3.right);

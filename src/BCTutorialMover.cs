@@ -23,9 +23,9 @@ public class BCTutorialMover : MonoBehaviour {
 	int bmbst;
 	Transform tui;
 	public void BCSetAll(){
-		vchild=this.transform.Find("hver").transform;
-		hchild=vchild.transform.Find("hhor").transform;
-		ihero=hchild.Find("head").Find("runmanager").Find("runner").transform;
+		vchild=this.transform.Find("hver");
+		hchild=vchild.Find("hhor");
+		ihero=hchild.Find("head").Find("runmanager").Find("runner");
 		this.transform.tag="0";
 		BCSetRun();
 		
@@ -156,7 +156,7 @@ public class BCTutorialMover : MonoBehaviour {
 				_rch.transform.GetComponent<BoxCollider>().enabled=false;
 				// Pauses the bomb under the nearby "sbrk(Clone)". bmbst makes the next move resume
 				// it.
-				refhit=_rch.transform.parent.parent.parent.Find("sbrk(Clone)").Find("parts").transform;
+				refhit=_rch.transform.parent.parent.parent.Find("sbrk(Clone)").Find("parts");
 				refhit.SendMessage("BCStopBomb",1);
 				bmbst=1;
 				StartCoroutine(ASlower());

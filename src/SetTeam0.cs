@@ -92,11 +92,11 @@ public class SetTeam0 : MonoBehaviour {
 			// completed
 			cho=(RectTransform)Object.Instantiate(ch0);
 			cho.parent=transform;
-			cho.GetComponent<RectTransform>().anchoredPosition3D=new Vector3(mxs[i],mys[i],0);
-			cho.GetComponent<RectTransform>().localScale=new Vector3(1,1,1);
+			cho.anchoredPosition3D=new Vector3(mxs[i],mys[i],0);
+			cho.localScale=new Vector3(1,1,1);
 			
 			cho.Find("down").GetComponent<Image>().sprite=upi;
-			cho.transform.name=""+i;
+			cho.name=""+i;
 			cho.gameObject.SetActive(true);
 			cho.Find("roo").gameObject.SetActive(true);
 			int[] pos=new int[2];
@@ -115,11 +115,11 @@ public class SetTeam0 : MonoBehaviour {
 			cho=(RectTransform)transform.Find("f");
 			RectTransform fcho=(RectTransform)Object.Instantiate(cho);
 			fcho.parent=transform;
-			fcho.GetComponent<RectTransform>().anchoredPosition3D=new Vector3(mxs[gox],mys[gox],0);
-			fcho.GetComponent<RectTransform>().localScale=new Vector3(1,1,1);
+			fcho.anchoredPosition3D=new Vector3(mxs[gox],mys[gox],0);
+			fcho.localScale=new Vector3(1,1,1);
 			
 			fcho.Find("up").Find("imge").GetComponent<Image>().sprite=imge;
-			fcho.transform.name="fn";
+			fcho.name="fn";
 			fcho.gameObject.SetActive(true);
 		}	
 		// Locked markers fill the rest up to 18, so the layout file needs at least 18 entries.
@@ -129,11 +129,11 @@ public class SetTeam0 : MonoBehaviour {
 		
 			cho=(RectTransform)Object.Instantiate(ch0);
 			cho.parent=transform;
-			cho.GetComponent<RectTransform>().anchoredPosition3D=new Vector3(mxs[i],mys[i],0);
-			cho.GetComponent<RectTransform>().localScale=new Vector3(1,1,1);
+			cho.anchoredPosition3D=new Vector3(mxs[i],mys[i],0);
+			cho.localScale=new Vector3(1,1,1);
 			
 			cho.Find("up").gameObject.SetActive(true);
-			cho.transform.name=""+i;
+			cho.name=""+i;
 			cho.gameObject.SetActive(true);
 			
 		}
