@@ -20,7 +20,7 @@ public class BCCenterOfGravity : MonoBehaviour {
 	bool isNoAny;
 	bool isHele;
 	int ais;
-	Transform hiit;
+	Transform lastHit;
 
 	void Awake()
 	{
@@ -39,13 +39,13 @@ public class BCCenterOfGravity : MonoBehaviour {
 			RaycastHit hit;
 			if (animationState.IsName ("hillside")) {
 	
-				var forward = transform.TransformDirection (Vector3.down);
+				var down = transform.TransformDirection (Vector3.down);
 
-				if (Physics.Raycast (transform.position, forward, out hit, 256f)) {
+				if (Physics.Raycast (transform.position, down, out hit, 256f)) {
 	
 					// The rule is to keep this point 10 units above what the downward ray hits.
-					float fngrad = Vector3.Distance (transform.position, hit.point);
-					float dis = fngrad - 10f;
+					float height = Vector3.Distance (transform.position, hit.point);
+					float dis = height - 10f;
 					// On "hillside" the body moves 2 units per frame towards that height while it is
 					// more than 2 units off it, above or below.
 					if (Mathf.Abs (dis) > 2f) {
@@ -55,23 +55,23 @@ public class BCCenterOfGravity : MonoBehaviour {
 			}
 			else if (animationState.IsName("jump")|| animationState.IsName("jor")) {
 
-				var forward = transform.TransformDirection (Vector3.down);
+				var down = transform.TransformDirection (Vector3.down);
 
-				if (Physics.Raycast (transform.position, forward, out hit, 256f)) {
+				if (Physics.Raycast (transform.position, down, out hit, 256f)) {
 					// Only "gro" and "hill" surfaces lift the runner; it is only raised when
 					// closer than 10 units, never lowered.
 					if (!hit.transform.tag.Equals ("gro") & !hit.transform.tag.Equals ("hill"))
 						return;
 
-					float fngrad = Vector3.Distance (transform.position, hit.point);
-					if (fngrad < 10f)
-						transform.root.position += new Vector3 (0, (10f - fngrad), 0f);
+					float height = Vector3.Distance (transform.position, hit.point);
+					if (height < 10f)
+						transform.root.position += new Vector3 (0, (10f - height), 0f);
 				}
 			}
 			else {
-				var forward = transform.TransformDirection(Vector3.down);
+				var down = transform.TransformDirection(Vector3.down);
 	
-				if (Physics.Raycast(transform.position,forward, out hit,256f)) {
+				if (Physics.Raycast(transform.position,down, out hit,256f)) {
 
 					// While in a no-gravity area, height is not corrected; only an "exitarea" hit
 					// ends it.
@@ -100,8 +100,8 @@ public class BCCenterOfGravity : MonoBehaviour {
 								return;
 								}
 							else {
-								float fngrad = Vector3.Distance (transform.position, hit.point);
-								float dis = fngrad - 10f;
+								float height = Vector3.Distance (transform.position, hit.point);
+								float dis = height - 10f;
 
 							// Too low snaps straight up to height; more than 1 unit too high falls
 							// an eighth of the gap per frame, e.g. 18 units away gives 8 too high
@@ -118,7 +118,7 @@ public class BCCenterOfGravity : MonoBehaviour {
 				}
 
 					// The last hit is kept for BCClearForward, which throws if no ray has hit yet.
-					hiit = hit.transform;
+					lastHit = hit.transform;
 				}
 				else {
 					if (isNoGravity)
@@ -136,7 +136,7 @@ public class BCCenterOfGravity : MonoBehaviour {
 
 	public void BCClearForward()
 	{
-		hiit.root.SendMessage ("ClearForward", hiit);
+		lastHit.root.SendMessage ("ClearForward", lastHit);
 	}
 
 	public void BCHaveGround()

@@ -126,28 +126,28 @@ public class BCHorizontalManager : MonoBehaviour {
 	
 	private int BCLookSide(int side)
 	{
-		int iss=-1;
+		int isSide=-1;
 		ishill=0;
 		RaycastHit hit;
-		Vector3 up=bplayer.position;
+		Vector3 origin=bplayer.position;
 		// The rays start 8 units up and 32 units forward of the runner.
-		up+=new Vector3(0,8,32);
-		Vector3 fwd=transform.TransformDirection(Vector3.right);
+		origin+=new Vector3(0,8,32);
+		Vector3 dir=transform.TransformDirection(Vector3.right);
 		switch(side)
 		{
 		case -1:
-			fwd=transform.TransformDirection(Vector3.left);
+			dir=transform.TransformDirection(Vector3.left);
 		break;
 		}
-		if(Physics.Raycast(up,fwd, out hit, 24))
+		if(Physics.Raycast(origin,dir, out hit, 24))
 		{
 			if(hit.transform.tag.Equals("hill"))
-			{iss=1;}
+			{isSide=1;}
 		}
 		
-		fwd=transform.TransformDirection(Vector3.down);
+		dir=transform.TransformDirection(Vector3.down);
 		// ishill becomes 1 when there is a hill directly below.
-		if(Physics.Raycast(up,fwd, out hit,64))
+		if(Physics.Raycast(origin,dir, out hit,64))
 		{
 			if(hit.transform.tag.Equals("hill"))
 			{ishill=1;}
@@ -155,14 +155,14 @@ public class BCHorizontalManager : MonoBehaviour {
 		
 		// A second probe 32 units to the side and 16 further forward clears ishill when it also
 		// finds a hill, so 1 means a hill under the current lane but not under the target lane.
-		up+=new Vector3(side*32,8,16);
-		if(Physics.Raycast(up,fwd, out hit, 64))
+		origin+=new Vector3(side*32,8,16);
+		if(Physics.Raycast(origin,dir, out hit, 64))
 		{
-			Debug.DrawLine(up,hit.point,Color.red);
+			Debug.DrawLine(origin,hit.point,Color.red);
 			if(hit.transform.tag.Equals("hill"))
 			{ishill=0;}
 		}
 		
-		return iss;
+		return isSide;
 	}
 }

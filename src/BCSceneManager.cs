@@ -246,28 +246,28 @@ public class BCSceneManager : MonoBehaviour {
 	public void BCContinued() {
 		if (givedgem < 3) {
 			int gcnt = PlayerPrefs.GetInt("gemcnt");
-			int iss = 0;
+			int paid = 0;
 			switch (givedgem) {
 			case 0:
 				if (gcnt >= 1) {
 				gcnt -= 1;
-				iss = 1;
+				paid = 1;
 				}
 				break;
 			case 1:
 				if (gcnt >= 2) {
 				gcnt -= 2;
-				iss = 1;
+				paid = 1;
 				}
 				break;
 			case 2:
 				if (gcnt >= 4) {
 				gcnt -= 4;
-				iss = 1;
+				paid = 1;
 				}
 				break;
 			}
-			if (iss == 1) {
+			if (paid == 1) {
 				PlayerPrefs.SetInt("gemcnt", gcnt);
 				ingacvs.GetComponent<Animator>().Play("ingame");
 				mainroot.SendMessage("BCGoAhead");
@@ -620,8 +620,8 @@ public class BCSceneManager : MonoBehaviour {
 	/// to 1, 5 or 6, area 3 to 1 or 6, and area 4 to 1 or 5. Any other value gives area 1.
 	/// </summary>
 	void XSetStartArea() {
-		int tutrn = PlayerPrefs.GetInt("xicharea");
-		switch (tutrn) {
+		int lastarea = PlayerPrefs.GetInt("xicharea");
+		switch (lastarea) {
 		case 1:
 			stareaid = Random.Range(3, 5);
 			break;
@@ -652,7 +652,7 @@ public class BCSceneManager : MonoBehaviour {
 		// pick.
 		if (whsty == 3 || 
 			PlayerPrefs.GetInt("tutype") < 1) {
-			stareaid = tutrn;
+			stareaid = lastarea;
 		}
 		// Areas 1 and 2 start in the hangar. Areas 3 to 6 build sections ahead of z 0 and set
 		// their own runner start.
