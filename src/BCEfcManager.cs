@@ -77,18 +77,18 @@ public class BCEfcManager : MonoBehaviour {
 	/// Fades the volume in.
 	/// </summary>
 	IEnumerator OpenVolume(){
-		AudioSource _opMv=this.audio;
+		AudioSource _intro=this.audio;
 		int _opVol=(int)(PlayerPrefs.GetFloat("muvol")*100);
 		// The volume already on the source is scaled by the stored percent. The fade starts from
 		// one eighth of that and adds another eighth every 0.02 s, seven times, up to the whole.
-		float _rgm=_opMv.volume*_opVol/100;
-		float _rgma=_rgm/8;
-		_opMv.volume=_rgma;
-		_opMv.Play();
+		float _full=_intro.volume*_opVol/100;
+		float _eighth=_full/8;
+		_intro.volume=_eighth;
+		_intro.Play();
 		mfxplay=1;
 		
 		for(int i=0;i<7;i++){
-			_opMv.volume+=_rgma;
+			_intro.volume+=_eighth;
 			yield return new WaitForSeconds(0.02f);
 			}
 		

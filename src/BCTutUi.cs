@@ -37,9 +37,9 @@ public class BCTutUi : MonoBehaviour {
 	void SetLisan(int id){
 		// lisanid 8 picks Turkish. Any other value, including 0 when the key is unset, picks
 		// English.
-		int _chk=PlayerPrefs.GetInt("lisanid");
+		int _lisanid=PlayerPrefs.GetInt("lisanid");
 		// Ids without a case, such as 9, leave the previous text in place.
-		switch(_chk){
+		switch(_lisanid){
 		case 8:
 			switch(id){
 				

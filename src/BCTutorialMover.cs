@@ -106,77 +106,77 @@ public class BCTutorialMover : MonoBehaviour {
 		}
 	void BCLookForward(){
 		
-		Vector3 _vect= this.transform.TransformDirection(Vector3.forward);
-		RaycastHit _rch=new RaycastHit();
-		Vector3 _pvect=ihero.position;
+		Vector3 _dir= this.transform.TransformDirection(Vector3.forward);
+		RaycastHit _hit;
+		Vector3 _origin=ihero.position;
 		// The ray starts 24 above and 8 ahead of the hero.
-		_pvect+=new Vector3(0,24,8);
-		if (Physics.Raycast(_pvect, _vect, out _rch, objDis)){
+		_origin+=new Vector3(0,24,8);
+		if (Physics.Raycast(_origin, _dir, out _hit, objDis)){
 			// While waiting, hits are ignored, so the same obstacle cannot restart the slowdown.
 			if(sceneid==0)
 				return;
-			if(_rch.transform.tag.Equals("rmb")){
+			if(_hit.transform.tag.Equals("rmb")){
 				objId=1;
 				// The collider is switched off so later rays pass this obstacle. Each obstacle
 				// therefore triggers once.
-				_rch.transform.gameObject.GetComponent<BoxCollider>().enabled=false;
+				_hit.transform.gameObject.GetComponent<BoxCollider>().enabled=false;
 				StartCoroutine(ASlower());
 				return;
 				}
-			if(_rch.transform.tag.Equals("car")){
+			if(_hit.transform.tag.Equals("car")){
 				objId=2;
-				_rch.transform.gameObject.GetComponent<MeshCollider>().enabled=false;
+				_hit.transform.gameObject.GetComponent<MeshCollider>().enabled=false;
 				StartCoroutine(ASlower());
 				return;
 				}
-			if(_rch.transform.tag.Equals("ust")){
+			if(_hit.transform.tag.Equals("ust")){
 				objId=3;
-				_rch.transform.GetComponent<BoxCollider>().enabled=false;
+				_hit.transform.GetComponent<BoxCollider>().enabled=false;
 				StartCoroutine(ASlower());
 				return;
 				}
-			if(_rch.transform.tag.Equals("dst")){
+			if(_hit.transform.tag.Equals("dst")){
 				objId=4;
 				// After a "dst" obstacle the reach grows to 360. The next "redcop" hit sets it
 				// back to 200.
 				objDis=360;
-				_rch.transform.gameObject.GetComponent<BoxCollider>().enabled=false;
+				_hit.transform.gameObject.GetComponent<BoxCollider>().enabled=false;
 				StartCoroutine(ASlower());
 				return;
 				}
 			// "redcop" keeps its collider, so the objId check is what stops repeats.
-			if(objId!=5&&_rch.transform.tag.Equals("redcop")){
+			if(objId!=5&&_hit.transform.tag.Equals("redcop")){
 				objId=5;
 				objDis=200;
 				StartCoroutine(ASlower());
 				return;
 				}
-			if(objId!=6&&_rch.transform.tag.Equals("yewcop")){
+			if(objId!=6&&_hit.transform.tag.Equals("yewcop")){
 				objId=6;
-				_rch.transform.GetComponent<BoxCollider>().enabled=false;
+				_hit.transform.GetComponent<BoxCollider>().enabled=false;
 				// Pauses the bomb under the nearby "sbrk(Clone)". bmbst makes the next move resume
 				// it.
-				refhit=_rch.transform.parent.parent.parent.Find("sbrk(Clone)").Find("parts");
+				refhit=_hit.transform.parent.parent.parent.Find("sbrk(Clone)").Find("parts");
 				refhit.SendMessage("BCStopBomb",1);
 				bmbst=1;
 				StartCoroutine(ASlower());
 				return;
 				}
-			if(_rch.transform.tag.Equals("boom")){
+			if(_hit.transform.tag.Equals("boom")){
 				objId=7;
-				_rch.transform.GetComponent<BoxCollider>().enabled=false;
+				_hit.transform.GetComponent<BoxCollider>().enabled=false;
 				StartCoroutine(ASlower());
 				return;
 				}
-			if(objId!=8&&_rch.transform.tag.Equals("expo")){
+			if(objId!=8&&_hit.transform.tag.Equals("expo")){
 				objId=8;
-				_rch.transform.GetComponent<BoxCollider>().enabled=false;
+				_hit.transform.GetComponent<BoxCollider>().enabled=false;
 				StartCoroutine(ASlower());
 				return;
 				}
 			// At the end tag the tutorial UI plays its completion animation, and the rig winds
 			// down.
-			if(objId!=64&&_rch.transform.tag.Equals("endof")){
+			if(objId!=64&&_hit.transform.tag.Equals("endof")){
 				objId=64;
 				tui.parent.GetComponent<Animator>().Play("tutcom");
 				ihero.SendMessage("TutorialCom");

@@ -21,17 +21,17 @@ public class CurnerCard : MonoBehaviour {
 	/// returns 1.
 	/// </summary>
 	int CheckFirstable(){
-		string _trs=PlayerPrefs.GetString("cypecnt");
-		bool _std=_trs.Contains(""+pharid);
+		string _seen=PlayerPrefs.GetString("cypecnt");
+		bool _wasSeen=_seen.Contains(""+pharid);
 		int _result=0;
-		if(_trs.Equals("")||_trs==null||!_std){
+		if(_seen.Equals("")||_seen==null||!_wasSeen){
 			_result=-1;
-			}else if(_std){
+			}else if(_wasSeen){
 			_result=1;
 			}
 		if(_result<0){
-			_trs+=""+pharid;
-			PlayerPrefs.SetString("cypecnt",_trs);
+			_seen+=""+pharid;
+			PlayerPrefs.SetString("cypecnt",_seen);
 			}
 		
 		return _result;
@@ -48,8 +48,7 @@ public class CurnerCard : MonoBehaviour {
 			if(CheckFirstable()<0){
 			_rnd=0;
 			}
-		string _rawdat=string.Empty;
-		_rawdat=PlayerPrefs.GetString("character"+pharid);
+		string _rawdat=PlayerPrefs.GetString("character"+pharid);
 		// Fields are separated by ";". The +2, +3 and x2 counters sit at indexes 4, 5 and 6, and
 		// int.Parse throws if the field is empty or missing.
 		string[] _rdat=BCDataParse(_rawdat);
@@ -57,26 +56,17 @@ public class CurnerCard : MonoBehaviour {
 		case 2:
 			_im.Find("mxt").GetComponent<UnityEngine.UI.Text>().text="+3";
 			_im.gameObject.SetActive(true);
-			int _err=int.Parse(_rdat[5]);
-			
-			_err+=1;
-			_rdat[5]=_err+"";
+			_rdat[5]=(int.Parse(_rdat[5])+1)+"";
 			break;
 		case 1:
 			_im.Find("mxt").GetComponent<UnityEngine.UI.Text>().text="x2";
 			_im.gameObject.SetActive(true);
-			int _ers=int.Parse(_rdat[6]);
-			
-			_ers++;
-			_rdat[6]=_ers+"";
+			_rdat[6]=(int.Parse(_rdat[6])+1)+"";
 			break;
 		default:
 			_im.Find("mxt").GetComponent<UnityEngine.UI.Text>().text="+2";
 			_im.gameObject.SetActive(true);
-			int _ess=int.Parse(_rdat[4]);
-			
-			_ess+=1;
-			_rdat[4]=_ess+"";
+			_rdat[4]=(int.Parse(_rdat[4])+1)+"";
 			break;
 			}
 
@@ -100,17 +90,17 @@ public class CurnerCard : MonoBehaviour {
 	string[] BCDataParse(string data){
 		string[] _result=new string[8];
 		
-		int _tps=0;
+		int _field=0;
 		string _tmp="";
 		for(int i=0;i<data.Length;i++){
 			
 			if(!data.Substring(i,1).Equals(";")){
 				_tmp+=data.Substring(i,1);
 				}else{
-				_result[_tps]=_tmp;
+				_result[_field]=_tmp;
 				
 				_tmp="";
-				_tps++;
+				_field++;
 					}
 			}
 		return _result;
