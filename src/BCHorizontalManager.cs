@@ -33,8 +33,7 @@ public class BCHorizontalManager : MonoBehaviour {
 		// Example: sfxvol 0.5 gives vals 50, and 30 × 50 / 10000 = 0.15, so the swipe sound never
 		// plays louder than 0.3.
 		int vals=(int)(PlayerPrefs.GetFloat("sfxvol")*100);
-		int vale=30;
-		swifx.audio.volume=(vale*vals/10000f);
+		swifx.audio.volume=(30*vals/10000f);
 	}
 
     public void RunAfterFall()
@@ -47,8 +46,7 @@ public class BCHorizontalManager : MonoBehaviour {
         bplayer.SendMessage("RunAfterFall");
 
         int vals = (int)(PlayerPrefs.GetFloat("sfxvol") * 100);
-        int vale = 30;
-        swifx.audio.volume = (vale * vals / 10000f);
+        swifx.audio.volume = (30 * vals / 10000f);
     }
 	
 	public void BCCamAnimFall()

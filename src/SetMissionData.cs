@@ -55,8 +55,7 @@ public class SetMissionData : MonoBehaviour
 		/// </summary>
 		void iAchievements()
 		{
-				int chiev = 0;
-				chiev = PlayerPrefs.GetInt("achvmnts");
+				int chiev = PlayerPrefs.GetInt("achvmnts");
 
 				switch (chiev)
 				{
@@ -264,7 +263,6 @@ public class SetMissionData : MonoBehaviour
 		int BCXFactorParse(string data, int length)
 		{
 				string[] parts = new string[length];
-				int factor = 1;
 				int p = 0;
 				string part = string.Empty;
 				for(int i = 0; i < data.Length; i++)
@@ -277,8 +275,7 @@ public class SetMissionData : MonoBehaviour
 								p++;
 						}
 				}
-				factor = int.Parse(parts[2]);
-				return factor;
+				return int.Parse(parts[2]);
 		}
 
 		/// <summary>
