@@ -33,10 +33,10 @@ public class SetTeam1 : MonoBehaviour {
 		
 		
 		TextAsset tas=(TextAsset)Resources.Load("mmode/team1", typeof(TextAsset));
-		XmlDocument xmlvect=new XmlDocument();
-		xmlvect.LoadXml(tas.text);
+		XmlDocument xmlDoc=new XmlDocument();
+		xmlDoc.LoadXml(tas.text);
 		
-		XmlNodeList nlist=xmlvect.SelectNodes("/scene0");
+		XmlNodeList nlist=xmlDoc.SelectNodes("/scene0");
 		int stp=0;
 		XmlNode node0=nlist.Item(0);
 		// One entry per child of the first scene0 node; each child needs four numeric children in
